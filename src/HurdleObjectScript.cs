@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class HurdleObjectScript:MonoBehaviour
+{
+	private float objectTransX = 0f;
+	private float objectTransY = 0f;
+	private float objectTransZ = 0f;
+
+	private float objectRotX = 0f;
+	private float objectRotY = 0f;
+	private float objectRotZ = 0f;
+	
+	// Use this for initialization
+	void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// Movement stops while the game is paused or over and resumes from the same spot.
+		if (SingeltonBase<GamePlayScript>.Instance.IsGameEnded
+		    || SingeltonBase<GamePlayScript>.Instance.IsGamePause) {
+			return;
+		}
+	       
+		Vector3 vv = transform.localPosition;
+		// The per-second velocity is divided by SlowFactor and scaled by frame time, so speed does
+		// not depend on frame rate.
+		vv.x += this.objectTransX / RotatioConstants.SlowFactor * Time.deltaTime;
+		vv.y += this.objectTransY / RotatioConstants.SlowFactor * Time.deltaTime;
+		vv.z += this.objectTransZ / RotatioConstants.SlowFactor * Time.deltaTime;
+		transform.localPosition = vv;
+		
+		// Outside y -2158..50 or x -837..804 (local units), the game script is told to remove this
+		// object. It is told again each frame until that happens.
+		if (transform.localPosition.y < -2158f || transform.localPosition.y > 50f) {
+			SingeltonBase<GamePlayScript>.Instance.onObjectDestory ();
+		} else if (transform.localPosition.x < -837f || transform.localPosition.x > 804f) {
+			SingeltonBase<GamePlayScript>.Instance.onObjectDestory ();
+		}
+	}
+
+	/// <summary>
+	/// Despite the name, these values are velocities per second, not a position.
+	/// </summary>
+	public void setHurdlePosition (float pObjectTransX, float pObjectTransY, float pObjectTransZ)
+	{
+		this.objectTransX = pObjectTransX;
+		this.objectTransY = pObjectTransY;
+		this.objectTransZ = pObjectTransZ;
+	}
+}
