@@ -390,7 +390,17 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			}else{
 				generateRandom (1, 16); // 16 types of randomness..
 			}
+			placePickup("Prefabs/WattObject");
+			if(UnityEngine.Random.Range(0, 3) == 0){
+				placePickup("Prefabs/PowerUpObject");
+			}
 		}
+	}
+
+	private void placePickup(string pPrefab){
+		GameObject pickup = Instantiate(Resources.Load(pPrefab)) as GameObject;
+		pickup.transform.SetParent(hurdleObject.transform.parent, false);
+		pickup.transform.position = boxObject.transform.position + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), 0);
 	}
 
 	private void generateRandom(int pMin, int pMax){
@@ -652,6 +662,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlayScript::loadOnGameEnd");
 
 		SingeltonBase<GameManager>.Instance.LockLosingAchievement();
+		SingeltonBase<GCManager>.Instance.PostToLeaderboard();
 
 		// The tutorial never showed the pause button, so toggling it here would make it appear;
 		// outside the tutorial the toggle hides it.
@@ -688,6 +699,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		if(RotatioConstants.isTutorial){
 			GameObject.FindGameObjectWithTag("GamePlayInfoPanel").GetComponent<MenuScript>().onChangeScene(1);
 		}else{
+			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SCORE_BOARD);
 			ScoreBoardObject.SetActive(true);
 			gameEndScript.startGameEndAnimation();
 		}

@@ -4,7 +4,6 @@ namespace GooglePlayGames.Native
     using GooglePlayGames.BasicApi;
     using GooglePlayGames.BasicApi.SavedGame;
     using GooglePlayGames.OurUtils;
-    using GooglePlayGames.Native.PInvoke;
 
     /// <summary>
     /// Every call throws NotImplementedException carrying the message given at construction, so
