@@ -352,8 +352,6 @@ namespace UnityEngine
 			invokes.Add (new Pending { target = b, method = method, time = Time.now + time });
 		}
 
-		internal static void CancelInvokes (MonoBehaviour b) { invokes.RemoveAll (p => p.target == b); }
-
 		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine)
 		{
 			var c = new Coroutine { owner = owner, routine = routine };
@@ -366,8 +364,6 @@ namespace UnityEngine
 			Step (c);
 			return c;
 		}
-
-		internal static void StopCoroutines (MonoBehaviour b) { coroutines.RemoveAll (c => c.owner == b); }
 
 		static bool Ready (Coroutine c)
 		{

@@ -224,9 +224,7 @@ namespace UnityEngine
 		internal bool awoken, isOn, started, pending;
 
 		public void Invoke (string methodName, float time) { Engine.AddInvoke (this, methodName, time); }
-		public void CancelInvoke () { Engine.CancelInvokes (this); }
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine (this, routine); }
-		public void StopAllCoroutines () { Engine.StopCoroutines (this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -292,9 +290,6 @@ namespace UnityEngine
 		/// <summary>Moves along the object's own axes.</summary>
 		public void Translate (Vector3 translation) { position = position + rotation * translation; }
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild (int index) { return children [index]; }
-		public Transform Find (string n) { return children.FirstOrDefault (c => c.name == n); }
 		public IEnumerator GetEnumerator () { return children.ToList ().GetEnumerator (); }
 	}
 }
