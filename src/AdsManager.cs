@@ -65,10 +65,8 @@ public class AdsManager : SingeltonBase<AdsManager>
     public void RequestForInterstitialAds()
     {
         // When prefIsVideoAds is set, the video unit is requested; otherwise the static one. The
-        // flag is then flipped (0 becomes 1, anything else 0), so requests alternate.
+        // flag is flipped only when an ad is shown, so the units alternate from one ad to the next.
         RequestForInterstitialAds(!GamePrefManager.getPrefBoolPrefs("prefIsVideoAds"));
-        //Videos
-        GamePrefManager.SavePrefs("prefIsVideoAds", GamePrefManager.getPrefsInteger("prefIsVideoAds") == 0 ? 1 : 0);
     }
 
     void RequestForInterstitialAds(bool pKey)
@@ -109,7 +107,8 @@ public class AdsManager : SingeltonBase<AdsManager>
 
             if (MoPubAndroidManager.INTERSTITIAL_AD_STATE == MoPubAndroidManager.INTERSTITIAL_STATES.READY)
             {
-                // Each shown ad also flips the flag, which changes the unit the next request uses.
+                // Each shown ad flips the flag (0 becomes 1, anything else 0), so the next request
+                // uses the other unit.
                 MoPubAndroid.showInterstitalAd();
                 //Videos
                 GamePrefManager.SavePrefs("prefIsVideoAds", GamePrefManager.getPrefsInteger("prefIsVideoAds") == 0 ? 1 : 0);

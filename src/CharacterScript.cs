@@ -144,8 +144,7 @@ public class CharacterScript : MonoBehaviour {
             cb.highlightedColor = UtilsScript.hexToColor("#FFFFFF");
             cb.disabledColor = UtilsScript.hexToColor("#DD6666FF");
 
-            // This branch does not assign the colors block it builds, so the button keeps its
-            // previous colors.
+            BtnSelection.GetComponent<Button>().colors = cb;
             BtnSelection.GetComponentInChildren<Text>().text = "SELECT";
 
         }

@@ -169,6 +169,7 @@ public class GCManager : SingeltonBase<GCManager>
         else
         { 
             isShowLeaderboard = true;
+            keyVal = leaderboard;
             GCLogin();
         }
     }
@@ -178,8 +179,9 @@ public class GCManager : SingeltonBase<GCManager>
         int gameScore = RotatioConstants.currentScore;
 		if (GamePrefManager.isAmazonBuild) {
 			if (AGSClient.IsServiceReady ()) {
-				// Handlers are added on every submit and never removed, so they pile up over
-				// repeated calls.
+				// Removed before they are added, so repeated submits keep one handler each.
+				AGSLeaderboardsClient.SubmitScoreSucceededEvent -= submitScoreSucceeded;
+				AGSLeaderboardsClient.SubmitScoreFailedEvent -= submitScoreFailed;
 				AGSLeaderboardsClient.SubmitScoreSucceededEvent += submitScoreSucceeded;
 				AGSLeaderboardsClient.SubmitScoreFailedEvent += submitScoreFailed;
 				AGSLeaderboardsClient.SubmitScore ("YOUR_LEADERBOARD_ID", (long)gameScore, 0);
@@ -215,6 +217,8 @@ public class GCManager : SingeltonBase<GCManager>
 		if (GamePrefManager.isAmazonBuild) {
 			if (AGSClient.IsServiceReady ()) {
 
+				AGSAchievementsClient.UpdateAchievementFailedEvent -= updateAchievementFailed;
+				AGSAchievementsClient.UpdateAchievementSucceededEvent -= updateAchievementSucceeded;
 				AGSAchievementsClient.UpdateAchievementFailedEvent += updateAchievementFailed;
 				AGSAchievementsClient.UpdateAchievementSucceededEvent += updateAchievementSucceeded;
 

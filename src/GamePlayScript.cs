@@ -194,7 +194,10 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 				pauseButtonLabel.text = "Pause";
 				pauseButtonObject.SetActive(true);
 				SingeltonBase<GameManager>.Instance.onToggleGamePause();
-				powerUpPauseHandler(false);
+				// The power-up timer goes on only if a power-up is still running.
+				if(powerUpCurrentState != -1){
+					powerUpPauseHandler(false);
+				}
 				if(armAnim != null){
 					armAnim.enabled = true;
 				}
@@ -761,8 +764,8 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 	}
 
 	/// <summary>
-	/// pType is the state that was active when the timer ran out; -1 matches no branch and changes
-	/// nothing.
+	/// pType is the state that was active when the timer ran out or a new pickup replaced it; -1
+	/// matches no branch and changes nothing.
 	/// </summary>
 	private void powerUpEnd(int pType){
 		if(pType == 0){
@@ -778,6 +781,8 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 
 	public void onPowerUp(int pType){
 		SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.POWERUP_SOUND);
+		// The running power-up's effect is undone first, as its timer would have at expiry.
+		powerUpEnd(powerUpCurrentState);
 		if(pType == 0){
 
 			// Durations in seconds: slow power-up 5 (SlowFactor 3), type 1 lasts 10, double watts

@@ -195,6 +195,7 @@ public class MenuScript: MonoBehaviour {
 	/// loads MainMenu and 3 loads ScoreScene. An active object tagged FadeEffect must exist.
 	/// </summary>
 	public void onChangeScene(int pTypeOfScene) {	
+		typeOfScene = pTypeOfScene;
 		if(typeOfScene < 0){
 			changeSceneWithoutEffect(typeOfScene);
 		}

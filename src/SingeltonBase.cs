@@ -36,7 +36,7 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component
         {
             _instance = this as T;
         }
-        else
+        else if (_instance != this)
         {
             // A later duplicate loses its whole GameObject, including any other components on it.
             Destroy(gameObject);

@@ -202,7 +202,7 @@ public class SoundManager : SingeltonBase <SoundManager> {
     }
     private void PlayButtonSound () {
         if (gamePlayEffectsSource != null) {
-            GetComponent<AudioSource> ().PlayOneShot (buttonClickSound);
+            gamePlayEffectsSource.PlayOneShot (buttonClickSound);
         }
     }
     private void PlayButtonWithAdditionalSound () {
@@ -213,7 +213,7 @@ public class SoundManager : SingeltonBase <SoundManager> {
 
     public delegate void AudioCallback();
     public void PlaySoundWithCallback (AudioClip clip, AudioCallback callback) {
-        GetComponent<AudioSource> ().PlayOneShot (clip);
+        gamePlayEffectsSource.PlayOneShot (clip);
         // The callback fires SOUND_PLAY_ELIMINATION_TIME before the clip ends. A 0.6 s clip with
         // 0.2 calls back after 0.4 s.
         StartCoroutine(DelayedCallback(clip.length-RotatioConstants.SOUND_PLAY_ELIMINATION_TIME, callback));

@@ -47,7 +47,7 @@ public class JobTests
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			string log = p.Run ("wait 1", "click MainMenuCanvas onPlayAnimation 0", "wait 0.1");
-			Assert.Contains ("SoundManager plays once button_click", log);
+			Assert.Contains ("EffectsSource plays once button_click", log);
 			Assert.True (Play.Active ("Blocker"));
 			Assert.Equal (0, Play.Get<CanvasGroup> ("PlayButton").alpha);
 			p.Run ("wait 0.1");
@@ -61,6 +61,11 @@ public class JobTests
 			Assert.Contains ("Analytics: design event MenuScript::onPlay", log);
 			Assert.Equal (State.GAME_PLAY, p.State);
 			Assert.Equal ("TAP TO START", Play.Text ("TutorialLabel"));
+
+			// The scene's singleton read by another script before its own Awake stays.
+			Engine.Build (() => { Engine.LoadScene ("GamePlay"); Assert.NotNull (GamePlayScript.Instance); });
+			p.Run ("wait 0.1");
+			Assert.True (Play.Active ("GamePlayScene"));
 		}
 	}
 
@@ -145,13 +150,16 @@ public class JobTests
 			Assert.Equal ("1", Play.Digits ("BestScore"));
 			Assert.True (Play.Active ("NewBestLabel"));
 			Assert.Equal (1, Play.Pref ("prefPlayerBestScore"));
-			Assert.Contains ("Ads: showing interstitial", log);
+			Assert.Contains ("Ads: showing interstitial (YOUR_INTERSTITIAL_AD_UNIT_ID)", log);
 
 			p.Run ("wait 5");
 			Transform hurdle = Play.Obj ("Hurdle").transform;
 			Assert.Equal (new Vector3 (0, 1, 0), hurdle.position);
 			Assert.Equal (new Vector3 (2, 2, 2), hurdle.localScale);
 			Assert.Equal (337, hurdle.localEulerAngles.z, 1);
+			// The next round's ad comes from the other unit.
+			log = p.Run ("click GamePlayInfoPanel onRePlayAnimation 1", "wait 1");
+			Assert.Contains ("interstitial requested (YOUR_INTERSTITIAL_VIDEO_AD_UNIT_ID)", log);
 		}
 	}
 
@@ -260,6 +268,11 @@ public class JobTests
 			Assert.False (Play.Active ("PowerUpTimer"));
 			Assert.Equal (1, RotatioConstants.SlowFactor);
 			Assert.Equal (-1, GamePlayScript.powerUpCurrentState);
+
+			// Another pickup while slowed: the slow ends with the new one's timer.
+			p.Run ("click GamePlayInfoPanel onPowerUp 0", "click GamePlayInfoPanel onPowerUp 2", "wait 20.1");
+			Assert.Equal (-1, GamePlayScript.powerUpCurrentState);
+			Assert.Equal (1, RotatioConstants.SlowFactor);
 		}
 	}
 
