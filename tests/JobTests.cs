@@ -7,7 +7,7 @@ using State = GameManager.GameState;
 public class JobTests
 {
 	[Fact]
-	public void J01_StartOpensTheMenuWithMusicBackgroundAndFirstWatts ()
+	public void StartOpensTheMenuWithMusicBackgroundAndFirstWatts ()
 	{
 		using (var p = new Play ()) {
 			Assert.Equal ("Loading", Engine.ActiveScene);
@@ -24,7 +24,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J02_SoundTurnsOffAndOnFromTheMenu ()
+	public void SoundTurnsOffAndOnFromTheMenu ()
 	{
 		using (var p = new Play ()) {
 			string log = p.Run ("wait 1", "click MainMenuCanvas soundToggle");
@@ -43,7 +43,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J03_PlayBlinksTheButtonFadesAndLoadsGamePlay ()
+	public void PlayBlinksTheButtonFadesAndLoadsGamePlay ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			string log = p.Run ("wait 1", "click MainMenuCanvas onPlayAnimation 0", "wait 0.1");
@@ -70,7 +70,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J04_ARoundStartsOnATapSteersAndMovesAndReplacesBarriers ()
+	public void ARoundStartsOnATapSteersAndMovesAndReplacesBarriers ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Run ("wait 1", "click MainMenuCanvas onPlayAnimation 0", "wait 2");
@@ -106,7 +106,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J05_PassingAGapScoresFlipsTheThemeAndBlinksTheBorder ()
+	public void PassingAGapScoresFlipsTheThemeAndBlinksTheBorder ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Round ();
@@ -128,7 +128,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J06_ACollisionEndsTheRoundWithTheScoreBoardAndTheAd ()
+	public void ACollisionEndsTheRoundWithTheScoreBoardAndTheAd ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Round ();
@@ -164,7 +164,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J07_TheFirstRoundIsTheTutorialAndThenNormalSpeed ()
+	public void TheFirstRoundIsTheTutorialAndThenNormalSpeed ()
 	{
 		using (var p = new Play ()) {
 			p.Run ("wait 1", "click MainMenuCanvas onPlayAnimation 0", "wait 2");
@@ -192,7 +192,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J08_PauseStopsTheRoundAndResumeGoesOn ()
+	public void PauseStopsTheRoundAndResumeGoesOn ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Round ();
@@ -220,7 +220,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J09_WattsAppearAreCollectedShownAndSavedAtTheEnd ()
+	public void WattsAppearAreCollectedShownAndSavedAtTheEnd ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Round ();
@@ -240,7 +240,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_ASlowPowerUpPickupSlowsTheBarrierUntilItExpires ()
+	public void ASlowPowerUpPickupSlowsTheBarrierUntilItExpires ()
 	{
 		using (var p = new Play (false, "isLaunchedFirstTime=1", "prefIsTutorialSeen=1", "prefPowerUpSelected=0")) {
 			p.Round ();
@@ -277,7 +277,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_ACharacterIsBoughtSelectedAndPlays ()
+	public void ACharacterIsBoughtSelectedAndPlays ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Run ("wait 1");
@@ -306,7 +306,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_AMagnetPowerUpIsBoughtSelectedAndPullsWatts ()
+	public void AMagnetPowerUpIsBoughtSelectedAndPullsWatts ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Run ("wait 1");
@@ -342,7 +342,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_TheStoreBuysThroughBillingWhichIsUnpaidHere ()
+	public void TheStoreBuysThroughBillingWhichIsUnpaidHere ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Run ("wait 1", "click MainMenuCanvas onStore");
@@ -369,7 +369,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_LeaderboardsAndAchievementsShowAfterSignIn ()
+	public void LeaderboardsAndAchievementsShowAfterSignIn ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			string log = p.Run ("wait 1", "click MainMenuCanvas onShowLeaderBoard", "click MainMenuCanvas onShowAchievements");
@@ -382,7 +382,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_SharingGoesToTheShareSheetFacebookAndTwitter ()
+	public void SharingGoesToTheShareSheetFacebookAndTwitter ()
 	{
 		using (var p = new Play (false, "isLaunchedFirstTime=1", "prefPlayerBestScore=7")) {
 			string log = p.Run ("wait 1", "click MainMenuCanvas shareIntent");
@@ -401,7 +401,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_RateUsOpensTheStorePage ()
+	public void RateUsOpensTheStorePage ()
 	{
 		using (var p = new Play ()) {
 			string log = p.Run ("wait 1", "click MainMenuCanvas onShowRateUs");
@@ -410,7 +410,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J17_BackClosesEachMenuPopupAndQuitsFromTheMenu ()
+	public void BackClosesEachMenuPopupAndQuitsFromTheMenu ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Run ("wait 1", "click MainMenuCanvas onCharacter", "back");
@@ -437,7 +437,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J18_ReplayAndMenuFromTheScoreBoardAndMenuFromPause ()
+	public void ReplayAndMenuFromTheScoreBoardAndMenuFromPause ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Round ();
@@ -462,7 +462,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J19_TheDebugPanelTunesSpeedAndRotation ()
+	public void TheDebugPanelTunesSpeedAndRotation ()
 	{
 		using (var p = new Play (false, Play.Seen)) {
 			p.Round ();
@@ -485,7 +485,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J20_MenuActionsSendAnalyticsEvents ()
+	public void MenuActionsSendAnalyticsEvents ()
 	{
 		using (var p = new Play ()) {
 			p.Run ("wait 1");
