@@ -22,37 +22,37 @@ public class ArmScript : MonoBehaviour {
         // the same hit instead triggers the achievement call.
         if(!RotatioConstants.isInvincible && other.gameObject.name.Equals("CrossedEnemy"))
         {
-            SingeltonBase<GamePlayScript>.Instance.onPassing();
+            GamePlayScript.Instance.onPassing();
         }else if (RotatioConstants.isInvincible && other.gameObject.name.Equals("CrossedEnemy"))
         {
-            SingeltonBase<GameManager>.Instance.LockAchievement("YOUR_ACHIEVEMENT_ID_TECHNO");
+            GameManager.Instance.LockAchievement("YOUR_ACHIEVEMENT_ID_TECHNO");
         }
         else if (other.CompareTag("EnemyLineLeft") || other.CompareTag("EnemyLineRight"))
         {
             // Loss
-            if(!SingeltonBase<GamePlayScript>.Instance.IsGameEnded)
+            if(!GamePlayScript.Instance.IsGameEnded)
             {
                 // The flag is set before loadOnGameEnd so a second trigger in the same frame
                 // cannot end the game twice.
-                SingeltonBase<GamePlayScript>.Instance.IsGameEnded = true;
-                SingeltonBase<GamePlayScript>.Instance.loadOnGameEnd();
+                GamePlayScript.Instance.IsGameEnded = true;
+                GamePlayScript.Instance.loadOnGameEnd();
             }
         }
         else if (other.gameObject.CompareTag("ScreenCollider"))
         {
             // Loss
-            if(!SingeltonBase<GamePlayScript>.Instance.IsGameEnded)
+            if(!GamePlayScript.Instance.IsGameEnded)
             {
-                SingeltonBase<GamePlayScript>.Instance.IsGameEnded = true;
-                SingeltonBase<GamePlayScript>.Instance.loadOnGameEnd();
+                GamePlayScript.Instance.IsGameEnded = true;
+                GamePlayScript.Instance.loadOnGameEnd();
             }
         }else if(other.gameObject.CompareTag("tutorialColliderAfter"))
         {
-            SingeltonBase<GamePlayScript>.Instance.tutorialAfterPassing();
+            GamePlayScript.Instance.tutorialAfterPassing();
         }
         else if (other.gameObject.CompareTag("WattObject"))
         {
-            SingeltonBase<GamePlayScript>.Instance.onCollideWithWatt();
+            GamePlayScript.Instance.onCollideWithWatt();
             // The watt is destroyed after it is counted so the same object cannot be collected
             // again.
             Destroy(other.gameObject);
@@ -60,7 +60,7 @@ public class ArmScript : MonoBehaviour {
         {
             // Assumes every "PowerUpObject" carries a PowerUpObjectScript; without one,
             // GetComponent returns null and this line throws.
-            SingeltonBase<GamePlayScript>.Instance.onCollideWithPowerUps(other.gameObject.GetComponent<PowerUpObjectScript>().selectedPowerUp);
+            GamePlayScript.Instance.onCollideWithPowerUps(other.gameObject.GetComponent<PowerUpObjectScript>().selectedPowerUp);
             Destroy(other.gameObject);
         }
     }
@@ -72,7 +72,7 @@ public class ArmScript : MonoBehaviour {
         // something without touching it.
         if (collisionInfo.gameObject.name.Equals("CloseProximity"))
         {
-            SingeltonBase<GameManager>.Instance.LockAchievement("YOUR_ACHIEVEMENT_ID_SO_CLOSE");
+            GameManager.Instance.LockAchievement("YOUR_ACHIEVEMENT_ID_SO_CLOSE");
         }
     }
 

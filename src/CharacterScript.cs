@@ -38,11 +38,11 @@ public class CharacterScript : MonoBehaviour {
     void OnEnable(){
         // Opening the picker puts the game in the popup state, and closing it always returns to
         // MAIN_MENU.
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.POPUP_CHARACTER);
+        GameManager.Instance.ChangeState(GameManager.GameState.POPUP_CHARACTER);
     }
     
     void OnDisable(){
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.MAIN_MENU);
+        GameManager.Instance.ChangeState(GameManager.GameState.MAIN_MENU);
     }
 	
 	// Update is called once per frame

@@ -42,7 +42,7 @@ public class FlashyScript : MonoBehaviour
 
                 // When invincibility ends, alpha is restored and the counter is reset before the
                 // enemies are placed again.
-                SingeltonBase<GamePlayScript>.Instance.setEnemiesPosition();
+                GamePlayScript.Instance.setEnemiesPosition();
             }
         }
     }

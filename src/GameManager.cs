@@ -60,9 +60,9 @@ public class GameManager : SingeltonBase<GameManager>
         // score board.
         if(pState == GameState.GAME_PLAY)
         {
-            SingeltonBase<AdsManager>.Instance.RequestForInterstitialAds();
+            AdsManager.Instance.RequestForInterstitialAds();
         }
-        SingeltonBase<AdsManager>.Instance.DisplayAd();
+        AdsManager.Instance.DisplayAd();
     }
 
     public GameState GetCurrentGameState()
@@ -88,17 +88,17 @@ public class GameManager : SingeltonBase<GameManager>
     public void ChangeSoundState(SoundState pState)
     {
         SetSoundState(pState);
-        SingeltonBase<SoundManager>.Instance.PlaySound();
+        SoundManager.Instance.PlaySound();
     }
 
     public void playBgMusic(bool pPlay, int pMusicType)
     {
-        SingeltonBase<SoundManager>.Instance.PlayBgMusic(pPlay, pMusicType);
+        SoundManager.Instance.PlayBgMusic(pPlay, pMusicType);
     }
 
     public void playBgMusic(bool pPlay, bool isPause, int pMusicType)
     {
-        SingeltonBase<SoundManager>.Instance.PlayBgMusic(pPlay, isPause, pMusicType);
+        SoundManager.Instance.PlayBgMusic(pPlay, isPause, pMusicType);
     }
 
     public void onToggleGamePause()
@@ -112,7 +112,7 @@ public class GameManager : SingeltonBase<GameManager>
     #region Achievements
     public void LockAchievement(string pAchievementId)
     {
-        SingeltonBase<GCManager>.Instance.UnlockAchievement(pAchievementId);
+        GCManager.Instance.UnlockAchievement(pAchievementId);
     }
 
     public void LockDirectionAchievement()

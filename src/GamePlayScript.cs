@@ -77,8 +77,8 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 	/// second toggle of the pause button, which would hide it again.
 	/// </summary>
 	private void setGameStateAfterTutorial(){
-		if(SingeltonBase<GameManager>.Instance.GetPreviousGameState() != GameManager.GameState.GAME_PLAY_BEGIN){
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAME_PLAY_BEGIN);
+		if(GameManager.Instance.GetPreviousGameState() != GameManager.GameState.GAME_PLAY_BEGIN){
+			GameManager.Instance.ChangeState(GameManager.GameState.GAME_PLAY_BEGIN);
 			handlePauseGameButton();
 		}
 	}
@@ -87,7 +87,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 
 		// Each round starts from GAME_PLAY; the tutorial branch below may replace this with
 		// TUTORIAL.
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAME_PLAY);
+		GameManager.Instance.ChangeState(GameManager.GameState.GAME_PLAY);
 
 		isGamePause = false;
 		bodyDisappearing = Resources.Load("Animations/HurdleBody_Disappearing") as RuntimeAnimatorController;
@@ -162,11 +162,11 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		}else{
 			RotatioConstants.GameSpeed = 0.00575f;
 			setTutorialLabels(2);
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.TUTORIAL);
+			GameManager.Instance.ChangeState(GameManager.GameState.TUTORIAL);
 		}
 
 		//Music and Sounds
-		SingeltonBase<GameManager>.Instance.playBgMusic(true, 2);
+		GameManager.Instance.playBgMusic(true, 2);
 
 		toggleStateObject.selectBackground(1, 6);
 
@@ -183,17 +183,17 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 
 
 	public void togglePauseGame(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("togglePauseGame");
+		GAManager.Instance.LogDesignEvent("togglePauseGame");
 		// Once the round ended, pausing is ignored so the score screen is not covered.
 		if(!isGameEnded){
 			if(isGamePause){
 				isGamePause = false;
-				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAME_PLAY_BEGIN);
+				GameManager.Instance.ChangeState(GameManager.GameState.GAME_PLAY_BEGIN);
 				PauseMenuObject.SetActive(false);
-				SingeltonBase<GameManager>.Instance.playBgMusic(true, 1);
+				GameManager.Instance.playBgMusic(true, 1);
 				pauseButtonLabel.text = "Pause";
 				pauseButtonObject.SetActive(true);
-				SingeltonBase<GameManager>.Instance.onToggleGamePause();
+				GameManager.Instance.onToggleGamePause();
 				// The power-up timer goes on only if a power-up is still running.
 				if(powerUpCurrentState != -1){
 					powerUpPauseHandler(false);
@@ -203,12 +203,12 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 				}
 			}else{
 				isGamePause = true;
-				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.PAUSED);
+				GameManager.Instance.ChangeState(GameManager.GameState.PAUSED);
 				PauseMenuObject.SetActive(true);
-				SingeltonBase<GameManager>.Instance.playBgMusic(false,false, 1);
+				GameManager.Instance.playBgMusic(false,false, 1);
 				pauseButtonLabel.text = "Play";
 				pauseButtonObject.SetActive(false);
-				SingeltonBase<GameManager>.Instance.onToggleGamePause();
+				GameManager.Instance.onToggleGamePause();
 				powerUpPauseHandler(true);
 				if(armAnim != null){
 					armAnim.enabled = false;
@@ -306,7 +306,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 						}
 
 						if(!RotatioConstants.isTutorial){
-							SingeltonBase<GameManager>.Instance.LockDirectionAchievement();
+							GameManager.Instance.LockDirectionAchievement();
 						}
 					}
 					
@@ -326,9 +326,9 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 				// The first tap starts the round. In the tutorial the first barrier waits three
 				// seconds behind the instruction label; otherwise it spawns at once.
 				if(Input.GetMouseButtonDown(0)){
-					SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlayScript::Update::GetMouseButtonDown");
+					GAManager.Instance.LogDesignEvent("GamePlayScript::Update::GetMouseButtonDown");
 					isBegin = true;
-					SingeltonBase<GameManager>.Instance.playBgMusic(true, 1);
+					GameManager.Instance.playBgMusic(true, 1);
 
 					setTutorialLabels(4);
 					if(RotatioConstants.isTutorial){
@@ -572,7 +572,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 
 	public void PlayerScore(){
 		RotatioConstants.currentScore = RotatioConstants.currentScore +1;
-		SingeltonBase<GameManager>.Instance.LockScoringAchievement(RotatioConstants.currentScore);
+		GameManager.Instance.LockScoringAchievement(RotatioConstants.currentScore);
 		Debug.Log("PlayerScore:: " + RotatioConstants.currentScore);
 		// Every tenth point raises GameSpeed by 0.0025 and shows the speed-up badge for two
 		// seconds. This branch wins over the others, so a score of 10 never plays the random voice
@@ -580,13 +580,13 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		if(RotatioConstants.currentScore % 10 == 0){
 			RotatioConstants.GameSpeed = RotatioConstants.GameSpeed + 0.0025f;
 			
-			SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.VOICE_SPEEDING_UP);
+			GameManager.Instance.ChangeSoundState(GameManager.SoundState.VOICE_SPEEDING_UP);
 			speedUpObject.SetActive(true);
 			Invoke("removeSpeedupIndicator", 2f);
 		}else if(RotatioConstants.GameSpeed == 0.008625f && RotatioConstants.currentScore == 2){
 			RotatioConstants.GameSpeed = 0.0115f;
 		}else if(RotatioConstants.currentScore == PlayVoiceLevel){
-			SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.VOICE_RANDOM);
+			GameManager.Instance.ChangeSoundState(GameManager.SoundState.VOICE_RANDOM);
 			PlayVoiceLevel = PlayVoiceLevel + 10;
 		}
 		
@@ -633,12 +633,12 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 	}
 	
 	public void onPassing(){
-		SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.CROSS_ENEMY_SOUND);
+		GameManager.Instance.ChangeSoundState(GameManager.SoundState.CROSS_ENEMY_SOUND);
 		// Alternates on each pass: the first pass starts the five-second window in Update, and a
 		// second pass while it is still running unlocks the achievement and closes the window.
 		if(isTimerStarted){
 			isTimerStarted = false;
-			SingeltonBase<GameManager>.Instance.LockAchievement("YOUR_ACHIEVEMENT_ID");
+			GameManager.Instance.LockAchievement("YOUR_ACHIEVEMENT_ID");
 		}else{
 			isTimerStarted = true;
 		}
@@ -650,7 +650,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		stateToggle();
 		flashScript.isInvincibleState();
 
-		SingeltonBase<GameManager>.Instance.LockOpeningAchievement(enemyHorizontal);
+		GameManager.Instance.LockOpeningAchievement(enemyHorizontal);
 	}
 	
 	public void loadOnGameEnd(){
@@ -660,12 +660,12 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		GamePrefManager.SavePrefs("prefWatts", val + localWatts);
 		onReset();
 
-		SingeltonBase<GameManager>.Instance.playBgMusic(false, 1);
-		SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.COLLIDE_SOUND);
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlayScript::loadOnGameEnd");
+		GameManager.Instance.playBgMusic(false, 1);
+		GameManager.Instance.ChangeSoundState(GameManager.SoundState.COLLIDE_SOUND);
+		GAManager.Instance.LogDesignEvent("GamePlayScript::loadOnGameEnd");
 
-		SingeltonBase<GameManager>.Instance.LockLosingAchievement();
-		SingeltonBase<GCManager>.Instance.PostToLeaderboard();
+		GameManager.Instance.LockLosingAchievement();
+		GCManager.Instance.PostToLeaderboard();
 
 		// The tutorial never showed the pause button, so toggling it here would make it appear;
 		// outside the tutorial the toggle hides it.
@@ -702,7 +702,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		if(RotatioConstants.isTutorial){
 			GameObject.FindGameObjectWithTag("GamePlayInfoPanel").GetComponent<MenuScript>().onChangeScene(1);
 		}else{
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SCORE_BOARD);
+			GameManager.Instance.ChangeState(GameManager.GameState.SCORE_BOARD);
 			ScoreBoardObject.SetActive(true);
 			gameEndScript.startGameEndAnimation();
 		}
@@ -780,7 +780,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 	}
 
 	public void onPowerUp(int pType){
-		SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.POWERUP_SOUND);
+		GameManager.Instance.ChangeSoundState(GameManager.SoundState.POWERUP_SOUND);
 		// The running power-up's effect is undone first, as its timer would have at expiry.
 		powerUpEnd(powerUpCurrentState);
 		if(pType == 0){
@@ -812,7 +812,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 	}
 
 	public void onCollideWithWatt(){
-		SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.BATTERY_CURRENCY_SOUND);
+		GameManager.Instance.ChangeSoundState(GameManager.SoundState.BATTERY_CURRENCY_SOUND);
 		 // The watt gain is enchancedPowerUpFactor times the current charge value, so with the
 		 // double-watt power-up and a value of 1 each pickup adds 2.
 		 localWatts = localWatts + (enchancedPowerUpFactor * RotatioConstants.WATT_CHARGE_CURRENT_VALUE);

@@ -19,8 +19,8 @@ public class HurdleObjectScript:MonoBehaviour
 	void Update ()
 	{
 		// Movement stops while the game is paused or over and resumes from the same spot.
-		if (SingeltonBase<GamePlayScript>.Instance.IsGameEnded
-		    || SingeltonBase<GamePlayScript>.Instance.IsGamePause) {
+		if (GamePlayScript.Instance.IsGameEnded
+		    || GamePlayScript.Instance.IsGamePause) {
 			return;
 		}
 	       
@@ -35,9 +35,9 @@ public class HurdleObjectScript:MonoBehaviour
 		// Outside y -2158..50 or x -837..804 (local units), the game script is told to remove this
 		// object. It is told again each frame until that happens.
 		if (transform.localPosition.y < -2158f || transform.localPosition.y > 50f) {
-			SingeltonBase<GamePlayScript>.Instance.onObjectDestory ();
+			GamePlayScript.Instance.onObjectDestory ();
 		} else if (transform.localPosition.x < -837f || transform.localPosition.x > 804f) {
-			SingeltonBase<GamePlayScript>.Instance.onObjectDestory ();
+			GamePlayScript.Instance.onObjectDestory ();
 		}
 	}
 

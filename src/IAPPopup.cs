@@ -15,11 +15,11 @@ public class IAPPopup : MonoBehaviour {
 	/// GameManager reports as the previous state.
 	/// </summary>
 	void OnEnable(){
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.POPUP_IAP);
+		GameManager.Instance.ChangeState(GameManager.GameState.POPUP_IAP);
 	}
 
 	void OnDisable(){
-		SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+		GameManager.Instance.ChangeState(GameManager.Instance.GetPreviousGameState());
 	}
 	
 	// Update is called once per frame

@@ -9,8 +9,8 @@ public class MainMenuSceneScript:MonoBehaviour {
 	private GameObject backgroundObject;
 
 	void Start () {	
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.MAIN_MENU);
-		SingeltonBase<GameManager>.Instance.playBgMusic(true,2);
+		GameManager.Instance.ChangeState(GameManager.GameState.MAIN_MENU);
+		GameManager.Instance.playBgMusic(true,2);
 
 		// Requires an active object tagged BgColor with a Renderer. Its material receives the
 		// gradient through _ColorBottom and _ColorTop.

@@ -99,7 +99,7 @@ public class MenuScript: MonoBehaviour {
 			}
 
 			RotatioConstants.SOUND_PLAY_ELIMINATION_TIME = 0.662f;
-			SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_WITH_ADDITIONAL_SOUND);
+			GameManager.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_WITH_ADDITIONAL_SOUND);
 			
 			cgComp = btnPlay.GetComponent<CanvasGroup>();
 			timeTotalInvincible = 1f;
@@ -107,7 +107,7 @@ public class MenuScript: MonoBehaviour {
 	
 			// Of the button handlers here, only the play button fades the music out before
 			// leaving.
-			SingeltonBase<SoundManager>.Instance.musicFader(1f, SoundManager.Fade.Out);
+			SoundManager.Instance.musicFader(1f, SoundManager.Fade.Out);
 		}
 	}
 
@@ -121,7 +121,7 @@ public class MenuScript: MonoBehaviour {
 				BlockerObject.SetActive(true);
 			}
 
-			SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
+			GameManager.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
 			
 			cgComp = btnRePlay.GetComponent<CanvasGroup>();
 			// 0.2 s is shorter than one 0.3 s cycle, so the button hides once and then shows
@@ -138,7 +138,7 @@ public class MenuScript: MonoBehaviour {
 
 			typeOfScene = pTypeOf;
 
-			SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
+			GameManager.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
 			
 			cgComp = btnMenu.GetComponent<CanvasGroup>();
 			timeTotalInvincible = 1f;
@@ -155,8 +155,8 @@ public class MenuScript: MonoBehaviour {
 
 			// No CanvasGroup is chosen here, so cgComp must already be set, for example through
 			// setCgComponent.
-			SingeltonBase<GamePlayScript>.Instance.onReset();
-			SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
+			GamePlayScript.Instance.onReset();
+			GameManager.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
 			
 			timeTotalInvincible = 1f;
 			RotatioConstants.isMenuButtonInvincible = true;
@@ -177,7 +177,7 @@ public class MenuScript: MonoBehaviour {
 
 			typeOfScene = pTypeOf;
 
-			SingeltonBase<GameManager>.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
+			GameManager.Instance.ChangeSoundState(GameManager.SoundState.BUTTON_SOUND);
 		
 			cgComp = btnUnpause.GetComponent<CanvasGroup>();
 			timeTotalInvincible = 1f;
@@ -238,10 +238,10 @@ public class MenuScript: MonoBehaviour {
 	}
 	
 	public void onPlay(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onPlay");
+		GAManager.Instance.LogDesignEvent("MenuScript::onPlay");
 		isAlreadyClicked = false;
 		
-		SingeltonBase<GameManager>.Instance.playBgMusic(false, 2);
+		GameManager.Instance.playBgMusic(false, 2);
 	}
 
 	/// <summary>
@@ -275,14 +275,14 @@ public class MenuScript: MonoBehaviour {
 	}
 	
 	public void onRePlay(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onRePlay");
+		GAManager.Instance.LogDesignEvent("MenuScript::onRePlay");
 		isAlreadyClicked = false;
 		
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.REPLAY_GAME);
+		GameManager.Instance.ChangeState(GameManager.GameState.REPLAY_GAME);
 	}
 	
 	public void onGameEnd(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onGameEnd");
+		GAManager.Instance.LogDesignEvent("MenuScript::onGameEnd");
 		isAlreadyClicked = false;
 	}
 	
@@ -294,27 +294,27 @@ public class MenuScript: MonoBehaviour {
 		// A stored 1 means sound is on. Each toggle updates the stored value, the icon and the
 		// background music together.
 		if(GamePrefManager.getPrefSound(GamePrefManager.prefSound) == 1){
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::soundToggle::SOUND_OFF");
+			GAManager.Instance.LogDesignEvent("MenuScript::soundToggle::SOUND_OFF");
 
 			GamePrefManager.SavePrefs(GamePrefManager.prefSound, 0);
 			
 			imgSound.GetComponent<Image>().sprite = Resources.Load<Sprite>("Menu/sound_off_unpressed");
 			
-			SingeltonBase<GameManager>.Instance.playBgMusic(false, 2);
+			GameManager.Instance.playBgMusic(false, 2);
 		}
 		else{
 			GamePrefManager.SavePrefs(GamePrefManager.prefSound, 1);
 			
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::soundToggle::SOUND_ON");
+			GAManager.Instance.LogDesignEvent("MenuScript::soundToggle::SOUND_ON");
 
 			imgSound.GetComponent<Image>().sprite = Resources.Load<Sprite>("Menu/sound_on_unpressed");
 			
-			SingeltonBase<GameManager>.Instance.playBgMusic(true, 2);
+			GameManager.Instance.playBgMusic(true, 2);
 		}
 	}
 	
 	private void playButtonSound(GameObject pObject){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::playButtonSound");
+		GAManager.Instance.LogDesignEvent("MenuScript::playButtonSound");
 		// Plays only when sound is on. pObject must have an AudioSource.
 		if(GamePrefManager.getPrefSound(GamePrefManager.prefSound) == 1){
 			
@@ -323,32 +323,32 @@ public class MenuScript: MonoBehaviour {
 	}
 
 	public void onAdsRemoveButton () {
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onAdsRemoveButton");
-		SingeltonBase<StoreManager>.Instance.PurchasePackage("com.brilaro.removeads");
+		GAManager.Instance.LogDesignEvent("MenuScript::onAdsRemoveButton");
+		StoreManager.Instance.PurchasePackage("com.brilaro.removeads");
 	}
 
 	public void onRestoreTransButton () {
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onRestoreTransButton");		
-		SingeltonBase<StoreManager>.Instance.RestoreCompletedTransactions();
+		GAManager.Instance.LogDesignEvent("MenuScript::onRestoreTransButton");		
+		StoreManager.Instance.RestoreCompletedTransactions();
 	}
 	
 	public void onShowLeaderBoard(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onShowLeaderBoard");
-		SingeltonBase<GCManager>.Instance.ShowLeaderboards();
+		GAManager.Instance.LogDesignEvent("MenuScript::onShowLeaderBoard");
+		GCManager.Instance.ShowLeaderboards();
 	}
 	
 	public void onShowAchievements(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onShowAchievements");
-		SingeltonBase<GCManager>.Instance.ShowAchivements();
+		GAManager.Instance.LogDesignEvent("MenuScript::onShowAchievements");
+		GCManager.Instance.ShowAchivements();
 	}
 	
 	public void onResetAchievements(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onResetAchievements");
-		SingeltonBase<GCManager>.Instance.FlushAchievements();
+		GAManager.Instance.LogDesignEvent("MenuScript::onResetAchievements");
+		GCManager.Instance.FlushAchievements();
 	}
 	
 	public void onShowRateUs(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onShowRateUs");
+		GAManager.Instance.LogDesignEvent("MenuScript::onShowRateUs");
 		// isAmazonBuild selects which store the rating link opens.
 		if(GamePrefManager.isAmazonBuild){
 			Application.OpenURL( "amzn://apps/android?p=com.brilaro.rotatio" );
@@ -359,26 +359,26 @@ public class MenuScript: MonoBehaviour {
 	}
 	
 	public void shareOnFacebook(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::shareOnFacebook");
-		SingeltonBase<GameManager>.Instance.postOnFacebook();
+		GAManager.Instance.LogDesignEvent("MenuScript::shareOnFacebook");
+		GameManager.Instance.postOnFacebook();
 	}
 	
 	public void shareOnTwitter(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::shareOnTwitter");
-		SingeltonBase<GameManager>.Instance.postOnTwitter();
+		GAManager.Instance.LogDesignEvent("MenuScript::shareOnTwitter");
+		GameManager.Instance.postOnTwitter();
 	}
 	
 	public void onPauseGame(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::pauseGame");
+		GAManager.Instance.LogDesignEvent("MenuScript::pauseGame");
 
-		SingeltonBase<GamePlayScript>.Instance.togglePauseGame();
+		GamePlayScript.Instance.togglePauseGame();
 	}
 
 	public void onUnpauseGame(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onUnpauseGame");
+		GAManager.Instance.LogDesignEvent("MenuScript::onUnpauseGame");
 		isAlreadyClicked = false;
 
-		SingeltonBase<GamePlayScript>.Instance.togglePauseGame();
+		GamePlayScript.Instance.togglePauseGame();
 	}
 	
 	public void gotItTutorial(){
@@ -394,17 +394,17 @@ public class MenuScript: MonoBehaviour {
 	/// shows at a time.
 	/// </summary>
 	public void onStore(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onStore");
+		GAManager.Instance.LogDesignEvent("MenuScript::onStore");
 		MainPanel.SetActive(true);
 		CharacterPanel.SetActive(false);
 		powerUpPanel.SetActive(false);
 		storePanel.SetActive(true);
 
-		SingeltonBase<GameManager>.Instance.showTotalWatts();
+		GameManager.Instance.showTotalWatts();
 	}
 
 	public void onCharacter(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onCharacter");
+		GAManager.Instance.LogDesignEvent("MenuScript::onCharacter");
 		MainPanel.SetActive(true);
 		storePanel.SetActive(false);
 		powerUpPanel.SetActive(false);
@@ -414,7 +414,7 @@ public class MenuScript: MonoBehaviour {
 	}
 
 	public void onPowerup(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onPowerup");
+		GAManager.Instance.LogDesignEvent("MenuScript::onPowerup");
 		MainPanel.SetActive(true);
 		CharacterPanel.SetActive(false);
 		storePanel.SetActive(false);
@@ -423,40 +423,40 @@ public class MenuScript: MonoBehaviour {
 	}
 
 	public void onStoreClose(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onStoreClose");
+		GAManager.Instance.LogDesignEvent("MenuScript::onStoreClose");
 		// Each closer also hides MainPanel, along with anything inside it.
 		MainPanel.SetActive(false);
 		storePanel.SetActive(false);
 	}
 
 	public void onCharacterClose(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onCharacterClose");
+		GAManager.Instance.LogDesignEvent("MenuScript::onCharacterClose");
 		MainPanel.SetActive(false);
 		CharacterPanel.SetActive(false);
 	}
 
 	public void onPowerClose(){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onPowerClose");
+		GAManager.Instance.LogDesignEvent("MenuScript::onPowerClose");
 		MainPanel.SetActive(false);
 		powerUpPanel.SetActive(false);
 	}
 
 	public void onPowerUp(int pType){
-		SingeltonBase<GamePlayScript>.Instance.onPowerUp(pType);
+		GamePlayScript.Instance.onPowerUp(pType);
 	}
 
 	public void onWattsPurschase(int pType){
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::onWattsPurschase");
+		GAManager.Instance.LogDesignEvent("MenuScript::onWattsPurschase");
 		// Types 1 to 3 map to the three watt packages, and any other value does nothing.
 		switch (pType) {
 			case(1):
-				SingeltonBase<StoreManager>.Instance.PurchasePackage("com.brilaro.watt100");
+				StoreManager.Instance.PurchasePackage("com.brilaro.watt100");
 				break;
 			case(2):
-				SingeltonBase<StoreManager>.Instance.PurchasePackage("com.brilaro.watt500");
+				StoreManager.Instance.PurchasePackage("com.brilaro.watt500");
 				break;
 			case(3):
-				SingeltonBase<StoreManager>.Instance.PurchasePackage("com.brilaro.watt1000");
+				StoreManager.Instance.PurchasePackage("com.brilaro.watt1000");
 				break;
 			default:
 				break;
@@ -468,35 +468,35 @@ public class MenuScript: MonoBehaviour {
     /// when shown, as IAPPopup does.
     /// </summary>
     public void backPressHandling() {
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling");
-        switch (SingeltonBase<GameManager>.Instance.GetCurrentGameState())
+		GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling");
+        switch (GameManager.Instance.GetCurrentGameState())
         {
                 
             case GameManager.GameState.POPUP_CHARACTER:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_CHARACTER");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_CHARACTER");
                 // FindGameObjectWithTag finds only active objects. If no tagged object is active,
                 // this throws.
                 GameObject.FindGameObjectWithTag("PopupCharacter").SetActive(false);
                 break;
                  
             case GameManager.GameState.POPUP_POWERUP:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_POWERUP");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_POWERUP");
                 GameObject.FindGameObjectWithTag("PopupPower").SetActive(false);
                 break;
                 
             case GameManager.GameState.POPUP_STORE:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_STORE");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_STORE");
                 GameObject.FindGameObjectWithTag("PopupStore").SetActive(false);
                 break;
                 
             case GameManager.GameState.MAIN_MENU:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::MAIN_MENU::Quit");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::MAIN_MENU::Quit");
                 // Back on the main menu quits the application.
                 Application.Quit();
                 break;
                 
             case GameManager.GameState.POPUP_IAP:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_IAP");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_IAP");
                 // Destroying the popup runs IAPPopup.OnDisable, which restores the previous game
                 // state.
                 Destroy(GameObject.FindGameObjectWithTag("IAPPopup"));
@@ -504,26 +504,26 @@ public class MenuScript: MonoBehaviour {
                  
             case GameManager.GameState.GAME_PLAY:
             case GameManager.GameState.TUTORIAL:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::GAME_PLAY-TUTORIAL");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::GAME_PLAY-TUTORIAL");
                 // In play or tutorial, back loads the main menu directly, without a fade.
                 Application.LoadLevel("MainMenu");
                 break;
                 
             case GameManager.GameState.GAME_PLAY_BEGIN:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::GAME_PLAY_BEGIN");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::GAME_PLAY_BEGIN");
                 // During a running game, back pauses.
                 onPauseGame();
                 break;
                 
             case GameManager.GameState.PAUSED:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::PAUSED");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::PAUSED");
                 // When paused, back plays the unpause blink with type -1. Once the blink ends, the
                 // game unpauses without a fade.
                 onUnPauseAnimation(-1);
                 break;
                 
             case GameManager.GameState.POPUP_TWITTER:
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_TWITTER");
+				GAManager.Instance.LogDesignEvent("MenuScript::backPressHandling::POPUP_TWITTER");
                 Destroy(GameObject.FindGameObjectWithTag("PopupTwitter"));
                 break;
                 

@@ -25,11 +25,11 @@ public class PowerUpScript : MonoBehaviour {
     private int[] powerUpPrices = {0,500,1500};
 
     void OnEnable(){
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.POPUP_POWERUP);
+        GameManager.Instance.ChangeState(GameManager.GameState.POPUP_POWERUP);
     }
 
     void OnDisable(){
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.MAIN_MENU);
+        GameManager.Instance.ChangeState(GameManager.GameState.MAIN_MENU);
     }
 
     public void onStart()

@@ -110,7 +110,7 @@ public class SoundManager : SingeltonBase <SoundManager> {
             if(gamePlayEffectsSource != null){
                 // The effect comes from GameManager's current sound state. GAME_PLAY_SOUND plays
                 // nothing here.
-                switch (SingeltonBase<GameManager>.Instance.GetSoundState ()) {
+                switch (GameManager.Instance.GetSoundState ()) {
                 case GameManager.SoundState.GAME_PLAY_SOUND:
                     break;
                 case GameManager.SoundState.CROSS_ENEMY_SOUND:
@@ -229,7 +229,7 @@ public class SoundManager : SingeltonBase <SoundManager> {
     /// </summary>
     private void AudioFinished()
     {
-        SingeltonBase<GameManager>.Instance.SetSoundState (GameManager.SoundState.VOICE_ROTATIO);
+        GameManager.Instance.SetSoundState (GameManager.SoundState.VOICE_ROTATIO);
         PlaySound ();
     }
 }

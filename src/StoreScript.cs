@@ -9,12 +9,12 @@ public class StoreScript : MonoBehaviour {
     /// Opening the store puts GameManager in POPUP_STORE.
     /// </summary>
     void OnEnable () {
-        SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.POPUP_STORE);
+        GameManager.Instance.ChangeState (GameManager.GameState.POPUP_STORE);
     }
 
     void OnDisable () {
         // Closing always returns to MAIN_MENU, whatever the state was before.
-        SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.MAIN_MENU);
+        GameManager.Instance.ChangeState (GameManager.GameState.MAIN_MENU);
     }
     // Update is called once per frame
     void Update () {}
