@@ -184,7 +184,7 @@ public class GCManager : SingeltonBase<GCManager>
 				AGSLeaderboardsClient.SubmitScoreFailedEvent -= submitScoreFailed;
 				AGSLeaderboardsClient.SubmitScoreSucceededEvent += submitScoreSucceeded;
 				AGSLeaderboardsClient.SubmitScoreFailedEvent += submitScoreFailed;
-				AGSLeaderboardsClient.SubmitScore ("YOUR_LEADERBOARD_ID", (long)gameScore, 0);
+				AGSLeaderboardsClient.SubmitScore ("YOUR_LEADERBOARD_ID", gameScore, 0);
 
 
 			}

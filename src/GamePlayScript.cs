@@ -130,14 +130,14 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 
 		MainCanvas = GameObject.FindGameObjectWithTag("GamePlayDisplayPanel");
 		toggleStateObject = GameObject.FindGameObjectWithTag("GamePlaySceneScript").GetComponent<ToggleAssetScript>();
-		flashScript = GameObject.FindGameObjectWithTag("GamePlaySceneScript").GetComponent<FlashyScript>() as FlashyScript;
-		scoreScript = GameObject.FindGameObjectWithTag("ScoreOnScreen").GetComponent<ScoreScript>() as ScoreScript;
+		flashScript = GameObject.FindGameObjectWithTag("GamePlaySceneScript").GetComponent<FlashyScript>();
+		scoreScript = GameObject.FindGameObjectWithTag("ScoreOnScreen").GetComponent<ScoreScript>();
 
-		audioMainScreen = GameObject.FindGameObjectWithTag("MainPanel").GetComponent<AudioSource>() as AudioSource;
-		audioCrossEnemy = GameObject.FindGameObjectWithTag("CrossedEnemy").GetComponent<AudioSource>() as AudioSource;
-		audioCollide = GameObject.FindGameObjectWithTag("ArmBox").GetComponent<AudioSource>() as AudioSource;
+		audioMainScreen = GameObject.FindGameObjectWithTag("MainPanel").GetComponent<AudioSource>();
+		audioCrossEnemy = GameObject.FindGameObjectWithTag("CrossedEnemy").GetComponent<AudioSource>();
+		audioCollide = GameObject.FindGameObjectWithTag("ArmBox").GetComponent<AudioSource>();
 
-		pauseButtonLabel = GameObject.FindGameObjectWithTag("PauseButtonLabel").GetComponent<Text>() as Text;
+		pauseButtonLabel = GameObject.FindGameObjectWithTag("PauseButtonLabel").GetComponent<Text>();
 		pauseButtonObject = GameObject.FindGameObjectWithTag("PauseButton");
 		pauseButtonObject.SetActive(false);
 

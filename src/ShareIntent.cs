@@ -22,7 +22,6 @@ public class ShareIntent : SingeltonBase<ShareIntent> {
 
             // Builds a plain-text ACTION_SEND intent with the share text and a subject.
             intentObject.Call<AndroidJavaObject>("setAction", IntentClass.GetStatic<string>("ACTION_SEND"));
-            var uriClass = new AndroidJavaClass("android.net.Uri");
             intentObject.Call<AndroidJavaObject>("putExtra", IntentClass.GetStatic<string>("EXTRA_TEXT"),RotatioConstants.getShareText());
             intentObject.Call<AndroidJavaObject>("putExtra", IntentClass.GetStatic<string>("EXTRA_SUBJECT"), "Rotatio");
             intentObject.Call<AndroidJavaObject>("setType", "text/plain");
