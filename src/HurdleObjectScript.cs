@@ -24,13 +24,13 @@ public class HurdleObjectScript:MonoBehaviour
 			return;
 		}
 	       
-		Vector3 vv = transform.localPosition;
+		Vector3 position = transform.localPosition;
 		// The per-second velocity is divided by SlowFactor and scaled by frame time, so speed does
 		// not depend on frame rate.
-		vv.x += this.objectTransX / RotatioConstants.SlowFactor * Time.deltaTime;
-		vv.y += this.objectTransY / RotatioConstants.SlowFactor * Time.deltaTime;
-		vv.z += this.objectTransZ / RotatioConstants.SlowFactor * Time.deltaTime;
-		transform.localPosition = vv;
+		position.x += this.objectTransX / RotatioConstants.SlowFactor * Time.deltaTime;
+		position.y += this.objectTransY / RotatioConstants.SlowFactor * Time.deltaTime;
+		position.z += this.objectTransZ / RotatioConstants.SlowFactor * Time.deltaTime;
+		transform.localPosition = position;
 		
 		// Outside y -2158..50 or x -837..804 (local units), the game script is told to remove this
 		// object. It is told again each frame until that happens.
