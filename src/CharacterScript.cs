@@ -52,7 +52,7 @@ public class CharacterScript : MonoBehaviour {
 
     public void onStart()
     {
-        slideIndex = 1;
+        slideIndex = slideMinIndex;
         BtnLeft.SetActive(false);
         BtnRight.SetActive(true);
         TextHeader.text = characterTitles[slideIndex-1];

@@ -30,7 +30,7 @@ public class FadeScript : MonoBehaviour {
 
         // The fade starts from the last opacity, so a repeated call continues from where it
         // stopped rather than restarting from 0.
-        iTween.ValueTo(this.gameObject, iTween.Hash("from", overlayOpacity, "to", 1, "onupdate", "updateOpacity",
+        iTween.ValueTo(this.gameObject, iTween.Hash("from", overlayOpacity, "to", RotatioConstants.FADER_VALUE_LIMIT, "onupdate", "updateOpacity",
                                                     "easetype", "linear",
                                                     "time", animationTime, "oncomplete", "onAnimationComplete"));
     }

@@ -166,7 +166,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		}
 
 		//Music and Sounds
-		GameManager.Instance.playBgMusic(true, 2);
+		GameManager.Instance.playBgMusic(true, SoundManager.MUSIC_TYPE_MENU);
 
 		toggleStateObject.selectBackground(1, 6);
 
@@ -190,7 +190,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 				isGamePause = false;
 				GameManager.Instance.ChangeState(GameManager.GameState.GAME_PLAY_BEGIN);
 				PauseMenuObject.SetActive(false);
-				GameManager.Instance.playBgMusic(true, 1);
+				GameManager.Instance.playBgMusic(true, SoundManager.MUSIC_TYPE_GAME_PLAY);
 				pauseButtonLabel.text = "Pause";
 				pauseButtonObject.SetActive(true);
 				GameManager.Instance.onToggleGamePause();
@@ -205,7 +205,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 				isGamePause = true;
 				GameManager.Instance.ChangeState(GameManager.GameState.PAUSED);
 				PauseMenuObject.SetActive(true);
-				GameManager.Instance.playBgMusic(false,false, 1);
+				GameManager.Instance.playBgMusic(false,false, SoundManager.MUSIC_TYPE_GAME_PLAY);
 				pauseButtonLabel.text = "Play";
 				pauseButtonObject.SetActive(false);
 				GameManager.Instance.onToggleGamePause();
@@ -328,7 +328,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 				if(Input.GetMouseButtonDown(0)){
 					GAManager.Instance.LogDesignEvent("GamePlayScript::Update::GetMouseButtonDown");
 					isBegin = true;
-					GameManager.Instance.playBgMusic(true, 1);
+					GameManager.Instance.playBgMusic(true, SoundManager.MUSIC_TYPE_GAME_PLAY);
 
 					setTutorialLabels(4);
 					if(RotatioConstants.isTutorial){
@@ -660,7 +660,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 		GamePrefManager.SavePrefs("prefWatts", val + localWatts);
 		onReset();
 
-		GameManager.Instance.playBgMusic(false, 1);
+		GameManager.Instance.playBgMusic(false, SoundManager.MUSIC_TYPE_GAME_PLAY);
 		GameManager.Instance.ChangeSoundState(GameManager.SoundState.COLLIDE_SOUND);
 		GAManager.Instance.LogDesignEvent("GamePlayScript::loadOnGameEnd");
 

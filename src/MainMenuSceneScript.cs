@@ -10,7 +10,7 @@ public class MainMenuSceneScript:MonoBehaviour {
 
 	void Start () {	
 		GameManager.Instance.ChangeState(GameManager.GameState.MAIN_MENU);
-		GameManager.Instance.playBgMusic(true,2);
+		GameManager.Instance.playBgMusic(true, SoundManager.MUSIC_TYPE_MENU);
 
 		// Requires an active object tagged BgColor with a Renderer. Its material receives the
 		// gradient through _ColorBottom and _ColorTop.

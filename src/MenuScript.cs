@@ -241,7 +241,7 @@ public class MenuScript: MonoBehaviour {
 		GAManager.Instance.LogDesignEvent("MenuScript::onPlay");
 		isAlreadyClicked = false;
 		
-		GameManager.Instance.playBgMusic(false, 2);
+		GameManager.Instance.playBgMusic(false, SoundManager.MUSIC_TYPE_MENU);
 	}
 
 	/// <summary>
@@ -300,7 +300,7 @@ public class MenuScript: MonoBehaviour {
 			
 			imgSound.GetComponent<Image>().sprite = Resources.Load<Sprite>("Menu/sound_off_unpressed");
 			
-			GameManager.Instance.playBgMusic(false, 2);
+			GameManager.Instance.playBgMusic(false, SoundManager.MUSIC_TYPE_MENU);
 		}
 		else{
 			GamePrefManager.SavePrefs(GamePrefManager.prefSound, 1);
@@ -309,7 +309,7 @@ public class MenuScript: MonoBehaviour {
 
 			imgSound.GetComponent<Image>().sprite = Resources.Load<Sprite>("Menu/sound_on_unpressed");
 			
-			GameManager.Instance.playBgMusic(true, 2);
+			GameManager.Instance.playBgMusic(true, SoundManager.MUSIC_TYPE_MENU);
 		}
 	}
 	
