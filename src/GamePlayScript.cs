@@ -417,7 +417,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomXVal = (RotatioConstants.isTutorial)?50:UnityEngine.Random.Range(RotatioConstants.EMENY_RANGE_X[0], RotatioConstants.EMENY_RANGE_X[1]);
 			hurdleObject.transform.localPosition = new Vector3(randomXVal,1,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(0f,-1*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(0f,-1*speedConst,0f);
 			enemyHorizontal = true;
 
 		}else if(random == 2){
@@ -425,7 +425,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomXVal = UnityEngine.Random.Range(RotatioConstants.EMENY_RANGE_X[0], RotatioConstants.EMENY_RANGE_X[1]);
 			hurdleObject.transform.localPosition = new Vector3(randomXVal, -2158,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(0f,1*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(0f,1*speedConst,0f);
 			enemyHorizontal = true;
 
 		}else if(random == 3){
@@ -433,7 +433,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomYVal = UnityEngine.Random.Range(relativePoints[0], relativePoints[1]);
 			hurdleObject.transform.localPosition = new Vector3(-837, randomYVal,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,90)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(1*speedConst,0f,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(1*speedConst,0f,0f);
 			enemyHorizontal = false;
 
 		}else if(random == 4){
@@ -442,31 +442,31 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomYVal = UnityEngine.Random.Range(relativePoints[0], relativePoints[1]);
 			hurdleObject.transform.localPosition = new Vector3(804, randomYVal,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,90)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(-1*speedConst,0f,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(-1*speedConst,0f,0f);
 			enemyHorizontal = false;
 		}else if(random == 5){
 
 			hurdleObject.transform.localPosition = new Vector3(690, 1,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,331));
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(-1*speedConst,-1.8f*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(-1*speedConst,-1.8f*speedConst,0f);
 
 		}else if(random == 6){
 			
 			hurdleObject.transform.localPosition = new Vector3(-600,1,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,-324));
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(1*speedConst,-1.8f*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(1*speedConst,-1.8f*speedConst,0f);
 
 		}else if(random == 7){
 			
 			hurdleObject.transform.localPosition = new Vector3(690, -2158,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,-330));
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(-1*speedConst,1.8f*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(-1*speedConst,1.8f*speedConst,0f);
 			
 		}else if(random == 8){
 			
 			hurdleObject.transform.localPosition = new Vector3(-600, -2158,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,330));
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(1*speedConst,1.8f*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(1*speedConst,1.8f*speedConst,0f);
 			
 		}else if(random == 13){
 			
@@ -475,7 +475,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomXVal = UnityEngine.Random.Range(RotatioConstants.EMENY_RANGE_X[0], RotatioConstants.EMENY_RANGE_X[1]);
 			hurdleObject.transform.localPosition = new Vector3(randomXVal,1,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(0f,-1*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(0f,-1*speedConst,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyOP;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 			
@@ -484,7 +484,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomXVal = UnityEngine.Random.Range(RotatioConstants.EMENY_RANGE_X[0], RotatioConstants.EMENY_RANGE_X[1]);
 			hurdleObject.transform.localPosition = new Vector3(randomXVal, -2158,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(0f,1*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(0f,1*speedConst,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyOP;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 			
@@ -494,7 +494,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomYVal = UnityEngine.Random.Range(relativePoints[0], relativePoints[1]);
 			hurdleObject.transform.localPosition = new Vector3(-837, randomYVal,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,90)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(1*speedConst,0f,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(1*speedConst,0f,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyOP;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 			
@@ -504,7 +504,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomYVal = UnityEngine.Random.Range(relativePoints[0], relativePoints[1]);
 			hurdleObject.transform.localPosition = new Vector3(804, randomYVal,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,90)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(-1*speedConst,0f,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(-1*speedConst,0f,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyOP;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 		}else if(random == 9){
@@ -512,7 +512,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomXVal = UnityEngine.Random.Range(RotatioConstants.EMENY_RANGE_X[0], RotatioConstants.EMENY_RANGE_X[1]);
 			hurdleObject.transform.localPosition = new Vector3(randomXVal,1,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(0f,-1*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(0f,-1*speedConst,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyDisappearing;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 		}else if(random == 10){
@@ -520,7 +520,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomXVal = UnityEngine.Random.Range(RotatioConstants.EMENY_RANGE_X[0], RotatioConstants.EMENY_RANGE_X[1]);
 			hurdleObject.transform.localPosition = new Vector3(randomXVal, -2158,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(0f,1*speedConst,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(0f,1*speedConst,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyDisappearing;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 		}else if(random == 11){
@@ -529,7 +529,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomYVal = UnityEngine.Random.Range(relativePoints[0], relativePoints[1]);
 			hurdleObject.transform.localPosition = new Vector3(-837, randomYVal,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,90)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(1*speedConst,0f,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(1*speedConst,0f,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyDisappearing;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 		}else if(random == 12){
@@ -538,7 +538,7 @@ public class GamePlayScript : SingeltonBase<GamePlayScript> {
 			int randomYVal = UnityEngine.Random.Range(relativePoints[0], relativePoints[1]);
 			hurdleObject.transform.localPosition = new Vector3(804, randomYVal,1);
 			hurdleObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,90)); ;
-			hurdleObject.GetComponent<HurdleObjectScript>().setHurdlePosition(-1*speedConst,0f,0f);
+			hurdleObject.GetComponent<HurdleObjectScript>().setHurdleVelocity(-1*speedConst,0f,0f);
 			hurdleAnimObject.GetComponent<Animator>().runtimeAnimatorController =  bodyDisappearing;
 			hurdleAnimObject.GetComponent<Animator>().enabled = true;
 		}

@@ -42,9 +42,9 @@ public class HurdleObjectScript:MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite the name, these values are velocities per second, not a position.
+	/// The hurdle's velocity, in local units per second along each axis.
 	/// </summary>
-	public void setHurdlePosition (float pObjectTransX, float pObjectTransY, float pObjectTransZ)
+	public void setHurdleVelocity (float pObjectTransX, float pObjectTransY, float pObjectTransZ)
 	{
 		this.objectTransX = pObjectTransX;
 		this.objectTransY = pObjectTransY;
