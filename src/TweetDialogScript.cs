@@ -37,8 +37,8 @@ public class TweetDialogScript : SingeltonBase<TweetDialogScript>
 
 	}
 
-	public void setText(string pMsgType){
-		popUpText.text = pMsgType;
+	public void setText(string pText){
+		popUpText.text = pText;
 	}
 
 	public void remove(){
