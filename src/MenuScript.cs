@@ -386,7 +386,7 @@ public class MenuScript: MonoBehaviour {
 	
 
 	public void shareIntent(){
-		ShareIntent.ShareScreenshot();
+		ShareIntent.ShareText();
 	}
 
 	/// <summary>

@@ -9,10 +9,10 @@ public class ShareIntent : SingeltonBase<ShareIntent> {
     public void openShareIntent () {
         if (!isProcessing)
         {
-            ShareScreenshot();
+            ShareText();
         }
     }
-    public static void ShareScreenshot(){
+    public static void ShareText(){
 
         // Android Java calls only work on a device, so in the editor this does nothing.
         if (!Application.isEditor){
