@@ -72,31 +72,31 @@ public class ScoreScript : MonoBehaviour {
 
         // An empty list (score 0 or below) shows the single sprite at index 0.
         if (numArr.Count == 0) {
-            GameObject imageArr = Instantiate(Resources.Load("Prefabs/Image")) as GameObject;
-            imageArr.transform.parent = gameObject.transform;
+            GameObject digitImage = Instantiate(Resources.Load("Prefabs/Image")) as GameObject;
+            digitImage.transform.parent = gameObject.transform;
             if (stateOfObject == Display) {
-                imageArr.transform.localScale = new Vector3 (1f, 1f, 1f);
-                imageArr.GetComponent<UnityEngine.UI.Image>().color = imgColor;
+                digitImage.transform.localScale = new Vector3 (1f, 1f, 1f);
+                digitImage.GetComponent<UnityEngine.UI.Image>().color = imgColor;
             }else{
-                imageArr.transform.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
+                digitImage.transform.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
             }
-            imageArr.GetComponent<UnityEngine.UI.Image>().sprite = sprites[0];
+            digitImage.GetComponent<UnityEngine.UI.Image>().sprite = sprites[0];
         } else {
             // Puts the most significant digit first, so [5,0,3] is drawn as 3,0,5.
             numArr.Reverse ();
 
             foreach (int num in numArr) {
-                GameObject imageArr = Instantiate(Resources.Load("Prefabs/Image")) as GameObject;
-                imageArr.transform.parent = gameObject.transform;
+                GameObject digitImage = Instantiate(Resources.Load("Prefabs/Image")) as GameObject;
+                digitImage.transform.parent = gameObject.transform;
                 if (stateOfObject == Display) {
-                    imageArr.transform.localScale = new Vector3 (1f, 1f, 1f);
-                    imageArr.GetComponent<UnityEngine.UI.Image>().color = imgColor;
+                    digitImage.transform.localScale = new Vector3 (1f, 1f, 1f);
+                    digitImage.GetComponent<UnityEngine.UI.Image>().color = imgColor;
                 }else{
-                    imageArr.transform.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
+                    digitImage.transform.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
                 }
                 // The digit value is the sprite index, so the loaded sheet needs at least ten
                 // sprites in digit order.
-                imageArr.GetComponent<UnityEngine.UI.Image>().sprite = sprites [num];
+                digitImage.GetComponent<UnityEngine.UI.Image>().sprite = sprites [num];
             }
         }
         // Only the menu display fades out and clears itself.
