@@ -101,22 +101,22 @@ public class ToggleAssetScript : MonoBehaviour
 			for (int j = 0; j < wattSprites.Length; j++)
 			{
 				// Tagged objects without an Image component are skipped.
-				Image sprateRenderer = wattSprites[j].GetComponent<Image>();
+				Image image = wattSprites[j].GetComponent<Image>();
 				     
-				if(sprateRenderer!=null)
+				if(image!=null)
 				{
-					sprateRenderer.color = new Color(225f, 255f, 255f, 255f);
+					image.color = new Color(225f, 255f, 255f, 255f);
 				}         
 										        
 			}
 
 			for (int j = 0; j < powerUpSprites.Length; j++)
 			{
-				Image sprateRenderer = powerUpSprites[j].GetComponent<Image>();
+				Image image = powerUpSprites[j].GetComponent<Image>();
 				
-				if(sprateRenderer!=null)
+				if(image!=null)
 				{
-					sprateRenderer.color = new Color(225f, 255f, 255f, 255f);
+					image.color = new Color(225f, 255f, 255f, 255f);
 				}         
 				
 			}
@@ -157,22 +157,22 @@ public class ToggleAssetScript : MonoBehaviour
 			CurrencyCounterText.GetComponent<Text>().color = new Color(0f, 0f, 0f, 255f);
 			for (int j = 0; j < wattSprites.Length; j++)
 			{
-				Image sprateRenderer = wattSprites[j].GetComponent<Image>();
+				Image image = wattSprites[j].GetComponent<Image>();
 				
-				if(sprateRenderer!=null)
+				if(image!=null)
 				{
-					sprateRenderer.color = new Color(0f, 0f, 0f, 255f);
+					image.color = new Color(0f, 0f, 0f, 255f);
 				}         
 				
 			}
 
 			for (int j = 0; j < powerUpSprites.Length; j++)
 			{
-				Image sprateRenderer = powerUpSprites[j].GetComponent<Image>();
+				Image image = powerUpSprites[j].GetComponent<Image>();
 				
-				if(sprateRenderer!=null)
+				if(image!=null)
 				{
-					sprateRenderer.color = new Color(0f, 0f, 0f, 255f);
+					image.color = new Color(0f, 0f, 0f, 255f);
 				}         
 				
 			}
